@@ -85,15 +85,11 @@ public class Destroy : MonoBehaviour
         }
     }
 
-	/// <summary>
-	/// The gameObject parameter hides the component's own property, so the bottle is destroyed, not
-	/// this object.
-	/// </summary>
-	private IEnumerator DestroyAfter(float seconds, GameObject gameObject,GameObject ParticleEffect)
+	private IEnumerator DestroyAfter(float seconds, GameObject bottle,GameObject ParticleEffect)
 	{
 		yield return new WaitForSeconds(seconds);
         ParticleEffect.SetActive(false);
-		Destroy(gameObject);
+		Destroy(bottle);
         // This runs once for each broken bottle, three seconds after its hit.
         GameManager.instance.GameOver();
         Pig.instance.isBallKnockedBottle = false;
