@@ -28,8 +28,7 @@ public class Destroy : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D col)
     {
-        var tag = col.gameObject.tag;
-        if (tag == "Pig")
+        if (col.gameObject.tag == "Pig")
         {
 
             // The sound plays unless the stored value is exactly 1. GetInt returns 0 for a missing
