@@ -37,7 +37,7 @@ public class DestroyAfterSeconds : MonoBehaviour
         instance = this;
 
         // The speed check starts after 3 seconds and repeats every 3 seconds.
-        InvokeRepeating("OutputTime", 3, 3);
+        InvokeRepeating("FadeOutIfSlow", 3, 3);
         sr = gameObject.GetComponent<SpriteRenderer>();
         // This is a 7 second limit that removes the ball even if it never slows down.
         StartCoroutine(DestroyAfter(7.0f));
@@ -57,7 +57,7 @@ public class DestroyAfterSeconds : MonoBehaviour
 			GameManager.instance.StopCoroutine();
 		}
 	}
-    public void OutputTime()
+    public void FadeOutIfSlow()
     {
 
       	// The squared speed is compared, so MinBallFadeVelocity is in squared units.
